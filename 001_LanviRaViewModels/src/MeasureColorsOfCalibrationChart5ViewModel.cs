@@ -1,0 +1,273 @@
+using LanviRa.Infrastructure;
+using LanviRa.Models;
+using LanviRa.Properties;
+using LanviRaCLI;
+using Prism.Ioc;
+using Prism.Regions;
+using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Data;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+using System.Windows.Threading;
+using ULibCommonCLI;
+
+namespace LanviRa.ViewModels
+{
+    internal class CurrentRowToScanLineNoConverter1 : IValueConverter
+    {
+        /// <summary>
+        /// Turns the zero-based current row into the one-based line number shown on screen. Row 0
+        /// is shown as 1, and row 11 as 12.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => (int)value + 1;
+        /// <summary>
+        /// This converter is display-only; converting back throws.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotImplementedException();
+    }
+
+    /// <summary>カラーキャリブレーション実行画面のViewModelクラス</summary>
+    class MeasureColorsOfCalibrationChart5ViewModel : ColorCalibrationViewModelBase
+    {
+        /// <summary>スキャンデータが全ラインスキャンされているかを取得または設定</summary>
+        private bool isAllLineScaned= false;
+
+        /// <summary>ボードモデル</summary>
+        public I1Pro2BoardModel CBModel { get; set; } = new I1Pro2BoardModel(24, 12);
+
+        /// <summary>ドキュメント</summary>
+        public FlowDocument Doc { get; }
+ 
+        /// <summary>ラインNo.</summary>
+        public ReactiveProperty<int> ScanLineNo { get; }
+
+        /// <summary>↑ボタンコマンド</summary>
+        public ReactiveCommand ArrowUpCommand { get; } = new ReactiveCommand();
+
+        /// <summary>↓ボタンコマンド</summary>
+        public ReactiveCommand ArrowDownCommand { get; } = new ReactiveCommand();
+
+        /// <summary>↑ボタン有効</summary>
+        public ReactiveProperty<bool> IsEnableUpArrowCommond { get; } = new ReactiveProperty<bool>();
+
+        /// <summary>↓ボタン有効</summary>
+        public ReactiveProperty<bool> IsEnableDownArrowCommond { get; } = new ReactiveProperty<bool>();
+
+        /// <summary>左測定LEDブラシ</summary>
+        public ReactivePropertySlim<Brush> LeftLedBrush { get; set; }
+
+        /// <summary>右測定LEDブラシ</summary>
+        public ReactivePropertySlim<Brush> RightLedBrush { get; set; }
+
+        /// <summary>チャート番号</summary>
+        public ReactiveProperty<int> ChartNo { get; } = new ReactiveProperty<int>(1);
+
+        /// <summary>スキャンデータチェッククラス</summary>
+        private Gallania2CheckScanDataCLI checkScanData;
+
+        // <summary>Releaseビルド構成用のコンストラクター</summary>
+        public MeasureColorsOfCalibrationChart5ViewModel(IRegionManager regionManager, IContainerExtension container, ColorCalibrationManager manager)
+        : base(regionManager, container, manager)
+        { 
+
+            Uri uri = new Uri(Properties.Resources.MeasureColorsOfCalirationChart5Path, UriKind.Relative);
+            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+
+            LeftLedBrush = CBModel.LeftLedBrush;
+            RightLedBrush = CBModel.RightLedBrush;
+
+            // The checker is built once with ChartNo's initial value, 1. A later change to ChartNo
+            // does not reach it.
+            checkScanData = new Gallania2CheckScanDataCLI(ChartNo.Value);
+
+            // ScanLineNo follows CBModel.CurrentRow. Every row change, from the arrow buttons or
+            // from the model, runs ScanLineNo_PropertyChanged.
+            ScanLineNo = CBModel.ObserveProperty(x => x.CurrentRow).ToReactiveProperty<int>();
+
+            ArrowUpCommand.Subscribe(ArrowUpClicked);
+            ArrowDownCommand.Subscribe(ArrowDownClicked);
+
+            // Next stays disabled until CBModel raises ScanAllLines.
+            MasterPageModel.IsNextEnable.Value = false;
+
+            // Both arrows start disabled. They are first enabled by a row change once
+            // BottomScanLine is nonzero.
+            IsEnableUpArrowCommond.Value = false;
+            IsEnableDownArrowCommond.Value = false;
+
+            // This is the only place where isAllLineScaned is set, so it controls both the Next
+            // button and the data handed over on leaving.
+            CBModel.ScanAllLines += CBModel_ScanAllLines;
+
+            ScanLineNo.PropertyChanged += ScanLineNo_PropertyChanged;
+        }
+
+        /// <summary>ラインNo.のプロパティーが変化したイベント</summary>
+        /// <param name="sender">送信元</param>
+        /// <param name="e">イベント引数</param>
+        private void ScanLineNo_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // While BottomScanLine is 0 the arrow states are left as they are.
+            if (CBModel.BottomScanLine == 0)
+            {
+                return;
+            }
+
+            // Row 0 is the top, so Up is disabled there.
+            IsEnableUpArrowCommond.Value = ScanLineNo.Value == 0 ? false : true;
+
+            if (isAllLineScaned)
+            {
+                // Once every line has been scanned, rows run from 0 to BottomScanLine - 1. With
+                // BottomScanLine 12, Down is disabled at row 11.
+                IsEnableDownArrowCommond.Value = ScanLineNo.Value + 1 == CBModel.BottomScanLine ? false : true;
+            }
+            else
+            {
+                // Before every line has been scanned, Down stays enabled up to the row equal to
+                // BottomScanLine. With BottomScanLine 12, Down is still enabled at row 11 and
+                // disabled at row 12.
+                IsEnableDownArrowCommond.Value = ScanLineNo.Value == CBModel.BottomScanLine ? false : true;
+            }
+        }
+
+        /// <summary>最後のラインスキャンしたイベント</summary>
+        /// <param name="sender">送信元</param>
+        /// <param name="e">イベント引数</param>
+        private void CBModel_ScanAllLines(object sender, EventArgs e)
+        {
+            // From here on, the scan data is handed to the calibration service when the user
+            // navigates away.
+            MasterPageModel.IsNextEnable.Value = true;
+            isAllLineScaned = true;
+        }
+
+        /// <summary>「ナビゲーション実行後ビュー」イベント</summary>
+        /// <param name="navigationContext">ナビゲーション</param>
+        public override void OnNavigatedTo(NavigationContext navigationContext)
+        {
+            // The base class handles its own navigation work before this screen resets its state.
+            base.OnNavigatedTo(navigationContext);
+
+            //キーボードのフォーカスをクリア
+            Keyboard.ClearFocus();
+
+            //スキャンしたデータを削除
+            CBModel.ClearScanData();
+
+            // Every scanned line is checked against this chart's rules before CBModel accepts it.
+            CBModel.IsScanDataValid += new Func<int, float[,], bool>(checkScanData.IsScanDataValid);
+ 
+            Manager.eyeOneProManager.PropertyChanged += EyeOneProManager_PropertyChanged;
+            // Device scan and LED events go straight to CBModel, which stores lines and lights the
+            // left and right indicators.
+            Manager.eyeOneProManager.ScanData += new EyeOneProManagerCLI.ScanDataDelegate(CBModel.ScanData);
+            Manager.eyeOneProManager.LedOn += new EyeOneProManagerCLI.LedOnDelegate(CBModel.LedOn);
+            Manager.eyeOneProManager.LedOff += new EyeOneProManagerCLI.LedOffDelegate(CBModel.LedOff);
+            // This is added after CBModel's LedOn, so any LED-on event disables Next, including a
+            // rescan after all lines were read.
+            Manager.eyeOneProManager.LedOn += new EyeOneProManagerCLI.LedOnDelegate(LedOn);
+        }
+
+        /// <summary>LEDオンイベント</summary>
+        /// <param name="isRight">右かどうか</param>
+        private void LedOn(bool isRight)
+        {
+            MasterPageModel.IsNextEnable.Value = false;
+        }
+
+        /// <summary>「ナビゲーション前ビュー」イベント</summary>
+        /// <param name="navigationContext">ナビゲーション</param>
+        public override void OnNavigatedFrom(NavigationContext navigationContext)
+        {
+            // Every handler added in OnNavigatedTo is removed here, so the device never feeds an
+            // inactive screen.
+            CBModel.IsScanDataValid -= new Func<int, float[,] , bool>(checkScanData.IsScanDataValid);
+
+            Manager.eyeOneProManager.PropertyChanged -= EyeOneProManager_PropertyChanged;
+
+            Manager.eyeOneProManager.ScanData -= new EyeOneProManagerCLI.ScanDataDelegate(CBModel.ScanData);
+            Manager.eyeOneProManager.LedOn -= new EyeOneProManagerCLI.LedOnDelegate(CBModel.LedOn);
+            Manager.eyeOneProManager.LedOff -= new EyeOneProManagerCLI.LedOffDelegate(CBModel.LedOff);
+            Manager.eyeOneProManager.LedOn -= new EyeOneProManagerCLI.LedOnDelegate(LedOn);
+
+            // Clears any validator still attached to CBModel, not only the one removed above.
+            CBModel.IsScanDataValid = null;
+
+            //全ライン読み取り済みの場合は、スキャンデータを格納する
+            if (isAllLineScaned)
+            {
+                // Only lab and spectrum are copied into the service's type. The array has one
+                // entry per scanData_ element, and in the same order.
+                LanviRaCLI.LanviRaManagerCLI.I1ProScanData[] allData = new LanviRaCLI.LanviRaManagerCLI.I1ProScanData[CBModel.scanData_.Length];
+                for (int i = 0; i < CBModel.scanData_.Length; i++)
+                {
+                    allData[i] = new LanviRaCLI.LanviRaManagerCLI.I1ProScanData();
+                    allData[i].lab = CBModel.scanData_[i].lab;
+                    allData[i].spectrum = CBModel.scanData_[i].spectrum;
+                }
+                // The service receives data only when every line was scanned. Leaving earlier
+                // hands over nothing.
+                Manager.CalibrationService.SetScanData(allData);
+            }
+        }
+
+        /// <summary>↑ボタンクリックされた</summary>
+        private void ArrowUpClicked()
+        {
+            // There is no bounds check here. The range is kept by the enabled states of the arrow
+            // buttons.
+            CBModel.CurrentRow--;
+        }
+
+        /// <summary>↓ボタンクリックされた</summary>
+        private void ArrowDownClicked()
+        {
+            // There is no upper bound check here. The Down button's enabled state stops it.
+            CBModel.CurrentRow++;
+        }
+
+        /// <summary>i1 Proマネージャーのプロパティーが変化したイベント</summary>
+        /// <param name="sender">送信元</param>
+        /// <param name="e">イベント引数</param>
+        private void EyeOneProManager_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // Only a change of IsCalibrated that leaves it false counts.
+            if (e.PropertyName == nameof(Manager.eyeOneProManager.IsCalibrated) && !Manager.eyeOneProManager.IsCalibrated)
+            {
+                // The message and the step change are queued to the dispatcher in that order,
+                // because the event may arrive off the UI thread.
+                Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    Show();
+                }));
+                
+                Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    Manager.ProcessStepModel.Level = 4;
+
+                }));
+            }
+        }
+    
+        private async void Show()
+        {
+            // The busy animation stays up until the dialog task completes.
+            using (new ShowBusyAnimation())
+            {
+                await Task.Run(() =>
+                {
+                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, 0x10);
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Lafin2CCAS.Infrastructure;
+using Lafin2CCAS.Properties;
+using Prism.Events;
+using Prism.Ioc;
+using Prism.Regions;
+using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Markup;
+
+namespace LanviRa.ViewModels
+{
+    /// <summary>
+    /// Instruction-only page that shows the document for the chart measurement step.
+    /// </summary>
+    internal class MeasureColorsOfCalibrationChartViewModel : ColorCalibrationViewModelBase
+    {
+        public FlowDocument Doc { get; }
+        public MeasureColorsOfCalibrationChartViewModel(IRegionManager regionManager, IContainerExtension container, ColorCalibrationManager manager)
+            : base(regionManager, container, manager)
+        {
+            var uri = new Uri(Resources.MeasureColorsOfCalirationChartPath, UriKind.Relative);
+            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+        }
+
+        public override void OnNavigatedTo(NavigationContext navigationContext)
+        {
+            // Only clears keyboard focus; the base class's OnNavigatedTo is not called here.
+            Keyboard.ClearFocus();
+        }
+    }
+}
