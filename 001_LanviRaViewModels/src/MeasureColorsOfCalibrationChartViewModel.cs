@@ -1,6 +1,5 @@
 using Lafin2CCAS.Infrastructure;
 using Lafin2CCAS.Properties;
-using Prism.Events;
 using Prism.Ioc;
 using Prism.Regions;
 using System;

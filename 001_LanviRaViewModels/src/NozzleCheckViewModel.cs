@@ -2,7 +2,6 @@ using Lafin2CCAS.Infrastructure;
 using Lafin2CCAS.Models;
 using Lafin2CCAS.Properties;
 using Lafin2CCASCLI;
-using Prism.Events;
 using Prism.Ioc;
 using Prism.Regions;
 using Reactive.Bindings;

@@ -1,4 +1,3 @@
-using Prism.Events;
 using Prism.Regions;
 using ULibCalibrationUI.Infrastructure;
 
