@@ -19,7 +19,7 @@ namespace LanviRa.ViewModels
     internal class CurrentRowToScanLineNoConverter3 : IValueConverter
     {
         /// <summary>
-        /// Adds 20 to the zero-based row for display. Row 0 is shown as 21.
+        /// Adds 20 to the zero-based row for display. Row 0 is shown as 20.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => (int)value + 20;
         /// <summary>

@@ -1,7 +1,7 @@
-using Lafin2CCAS.Infrastructure;
-using Lafin2CCAS.Models;
-using Lafin2CCAS.Properties;
-using Lafin2CCASCLI;
+using LanviRa.Infrastructure;
+using LanviRa.Models;
+using LanviRa.Properties;
+using LanviRaCLI;
 using Prism.Ioc;
 using Prism.Regions;
 using Reactive.Bindings;
@@ -46,7 +46,7 @@ namespace LanviRa.ViewModels
         public ReactiveProperty<bool> IsEnableDownArrowCommond { get; } = new ReactiveProperty<bool>();
 
         private bool isAllLineScaned;
-        private Lafin2CCASCLI.Lafin2CheckScanDataCLI checkScanData;
+        private Gallania2CheckScanDataCLI checkScanData;
 
         public MeasureColorsOfCalibrationChart9ViewModel(IRegionManager regionManager, IContainerExtension container, ColorCalibrationManager manager)
             : base(regionManager, container, manager)
@@ -57,7 +57,7 @@ namespace LanviRa.ViewModels
             RightLedBrush = CBModel.RightLedBrush;
             // Must run after ChartNo has its initial value, because the checker is built from
             // ChartNo.Value at this point.
-            checkScanData = new Lafin2CheckScanDataCLI(ChartNo.Value);
+            checkScanData = new Gallania2CheckScanDataCLI(ChartNo.Value);
 
             ScanLineNo = CBModel.ObserveProperty(x => x.CurrentRow).ToReactiveProperty();
             ArrowUpCommand.Subscribe(ArrowUpClicked);
@@ -142,10 +142,10 @@ namespace LanviRa.ViewModels
             {
                 // Only lab and spectrum are copied into the calibration service's own record type,
                 // one record per scanned patch.
-                var calScandataArrary = new Lafin2CCASCLI.Lafin2CCASManagerCLI.I1ProScanData[CBModel.scanData_.Length];
+                var calScandataArrary = new LanviRaCLI.LanviRaManagerCLI.I1ProScanData[CBModel.scanData_.Length];
                 for (var i = 0; i < CBModel.scanData_.Length; i++)
                 {
-                    calScandataArrary[i] = new Lafin2CCASCLI.Lafin2CCASManagerCLI.I1ProScanData();
+                    calScandataArrary[i] = new LanviRaCLI.LanviRaManagerCLI.I1ProScanData();
                     calScandataArrary[i].lab = CBModel.scanData_[i].lab;
                     calScandataArrary[i].spectrum = CBModel.scanData_[i].spectrum;
                 }

@@ -1,5 +1,5 @@
-using Lafin2CCAS.Infrastructure;
-using Lafin2CCAS.Properties;
+using LanviRa.Infrastructure;
+using LanviRa.Properties;
 using Prism.Ioc;
 using Prism.Regions;
 using System;

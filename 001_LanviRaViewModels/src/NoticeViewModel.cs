@@ -1,6 +1,6 @@
-using Lafin2CCAS.Infrastructure;
-using Lafin2CCAS.Models;
-using Lafin2CCAS.Properties;
+using LanviRa.Infrastructure;
+using LanviRa.Models;
+using LanviRa.Properties;
 using Prism.Ioc;
 using Prism.Regions;
 using Reactive.Bindings;

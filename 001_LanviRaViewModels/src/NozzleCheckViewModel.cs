@@ -1,7 +1,7 @@
-using Lafin2CCAS.Infrastructure;
-using Lafin2CCAS.Models;
-using Lafin2CCAS.Properties;
-using Lafin2CCASCLI;
+using LanviRa.Infrastructure;
+using LanviRa.Models;
+using LanviRa.Properties;
+using LanviRaCLI;
 using Prism.Ioc;
 using Prism.Regions;
 using Reactive.Bindings;

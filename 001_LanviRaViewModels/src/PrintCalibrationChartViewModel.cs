@@ -1,6 +1,6 @@
-using Lafin2CCAS.Infrastructure;
-using Lafin2CCAS.Properties;
-using Lafin2CCASCLI;
+using LanviRa.Infrastructure;
+using LanviRa.Properties;
+using LanviRaCLI;
 using Prism.Ioc;
 using Prism.Regions;
 using Reactive.Bindings;
