@@ -26,7 +26,7 @@ namespace LanviRa.Models
         /// <summary>Checks a scanned line for a row; a line that it rejects is not stored.</summary>
         public Func<int, float[,], bool> IsScanDataValid;
 
-        /// <summary>Raised the first time every row has been scanned.</summary>
+        /// <summary>Raised after each accepted line once every row has been scanned.</summary>
         public event EventHandler ScanAllLines;
 
         public I1Pro2BoardModel(int columns, int rows)
@@ -95,10 +95,10 @@ namespace LanviRa.Models
             if (CurrentRow + 1 > BottomScanLine)
             {
                 BottomScanLine = CurrentRow + 1;
-                if (BottomScanLine == rows)
-                {
-                    ScanAllLines?.Invoke(this, EventArgs.Empty);
-                }
+            }
+            if (BottomScanLine == rows)
+            {
+                ScanAllLines?.Invoke(this, EventArgs.Empty);
             }
             if (CurrentRow + 1 < rows)
             {
