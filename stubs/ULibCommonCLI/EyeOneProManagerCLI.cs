@@ -5,8 +5,10 @@
 // b* and 36 spectral values, numbers separated by white space in the invariant culture. Every two
 // seconds, while a handler is attached to ScanData, it takes the next line and raises LedOn(false),
 // ScanData and LedOff(false). A blank line ends one page's lines: play-back waits until no handler
-// is attached and goes on when one is attached again. At the end of the file it stops. Without the
-// variable no scans arrive.
+// is attached and goes on when one is attached again. When the last handler is removed before the
+// blank line was played, the lines up to and including the next blank line are skipped, so the
+// next page starts at its own lines. At the end of the file it stops. Without the variable no
+// scans arrive.
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -62,6 +64,10 @@ namespace ULibCommonCLI
                 scanData -= value;
                 if (scanData == null)
                 {
+                    while (!waitForPageLeft && scans != null && nextScan < scans.Length)
+                    {
+                        waitForPageLeft = scans[nextScan++] == null;
+                    }
                     waitForPageLeft = false;
                 }
             }
