@@ -37,7 +37,8 @@ namespace LanviRa.ViewModels
             // rebuilding this class. The cast requires the resource's root element to be a
             // FlowDocument.
             Uri uri = new Uri(Properties.Resources.MeasureColorsOfCalirationChart3Path, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
 
             // A due time of 0 fires the callback at once, then every 100 ms. It runs on a
             // thread-pool thread, not the UI thread. The Timer field keeps a reference so the

@@ -30,7 +30,8 @@ namespace LanviRa.ViewModels
             // The path comes from the string resources. The cast requires the resource's root
             // element to be a FlowDocument.
             Uri uri = new Uri(Properties.Resources.MeasureColorsOfCalirationChart4Path, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
         }
 
         /// <summary>「ナビゲーション実行後ビュー」イベント</summary>

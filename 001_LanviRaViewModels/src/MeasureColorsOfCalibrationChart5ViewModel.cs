@@ -79,7 +79,8 @@ namespace LanviRa.ViewModels
         { 
 
             Uri uri = new Uri(Properties.Resources.MeasureColorsOfCalirationChart5Path, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
 
             LeftLedBrush = CBModel.LeftLedBrush;
             RightLedBrush = CBModel.RightLedBrush;
@@ -103,8 +104,8 @@ namespace LanviRa.ViewModels
             IsEnableUpArrowCommond.Value = false;
             IsEnableDownArrowCommond.Value = false;
 
-            // This is the only place where isAllLineScaned is set, so it controls both the Next
-            // button and the data handed over on leaving.
+            // Only this sets isAllLineScaned, and each visit clears it, so it controls both the
+            // Next button and the data handed over on leaving.
             CBModel.ScanAllLines += CBModel_ScanAllLines;
 
             ScanLineNo.PropertyChanged += ScanLineNo_PropertyChanged;
@@ -162,6 +163,9 @@ namespace LanviRa.ViewModels
 
             //スキャンしたデータを削除
             CBModel.ClearScanData();
+            // With the data cleared, Next and the hand-over wait for every line to be scanned again.
+            isAllLineScaned = false;
+            MasterPageModel.IsNextEnable.Value = false;
 
             // Every scanned line is checked against this chart's rules before CBModel accepts it.
             CBModel.IsScanDataValid += new Func<int, float[,], bool>(checkScanData.IsScanDataValid);

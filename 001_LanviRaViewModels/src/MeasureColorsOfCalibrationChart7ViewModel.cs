@@ -79,7 +79,8 @@ namespace LanviRa.ViewModels
         { 
 
             Uri uri = new Uri(Properties.Resources.MeasureColorsOfCalirationChart5Path, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
 
             LeftLedBrush = CBModel.LeftLedBrush;
             RightLedBrush = CBModel.RightLedBrush;
@@ -153,6 +154,9 @@ namespace LanviRa.ViewModels
 
             //スキャンしたデータを削除
             CBModel.ClearScanData();
+            // With the data cleared, Next and the hand-over wait for every line to be scanned again.
+            isAllLineScaned = false;
+            MasterPageModel.IsNextEnable.Value = false;
 
             // Every scanned line is checked against the second chart's rules before CBModel
             // accepts it.

@@ -52,7 +52,8 @@ namespace LanviRa.ViewModels
             : base(regionManager, container, manager)
         {
             var uri = new Uri(Resources.MeasureColorsOfCalirationChart5Path, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
             LeftLedBrush = CBModel.LeftLedBrush;
             RightLedBrush = CBModel.RightLedBrush;
             // Must run after ChartNo has its initial value, because the checker is built from
@@ -116,6 +117,9 @@ namespace LanviRa.ViewModels
             // Scan data from an earlier visit is cleared before the handlers are attached, so old
             // values are not mixed with the new scan.
             CBModel.ClearScanData();
+            // With the data cleared, Next and the hand-over wait for every line to be scanned again.
+            isAllLineScaned = false;
+            MasterPageModel.IsNextEnable.Value = false;
             // Every subscription here has a matching unsubscribe in OnNavigatedFrom; an unmatched
             // one would add a duplicate handler on the next visit.
             CBModel.IsScanDataValid += checkScanData.IsScanDataValid;

@@ -21,7 +21,8 @@ namespace LanviRa.ViewModels
             : base(regionManager, container, manager)
         {
             var uri = new Uri(Resources.MeasureColorsOfCalirationChartPath, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
         }
 
         public override void OnNavigatedTo(NavigationContext navigationContext)

@@ -27,7 +27,8 @@ namespace LanviRa.ViewModels
             : base(regionManager, container, manager)
         {
             var uri = new Uri(Resources.NoticePath, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
 
             NextButtonCommand.Subscribe(OnNext);
             CanselButtonCommand.Subscribe(() => ShutdownModel.Shutdown(MessageBoxDialogServiceLocator, regionManager));

@@ -32,7 +32,8 @@ namespace LanviRa.ViewModels
             : base(regionManager, container, manager)
         {
             var uri = new Uri(Resources.NozzleCheck1Path, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
             PrintNozzleCheckCommand.Subscribe(OnPrintNozzleCheck);
             // Setting level 0 sends the wizard back to the first step.
             PrintCalibrationChartAgainCommand.Subscribe(() => ProcessStepModel.Level = 0);
@@ -68,7 +69,7 @@ namespace LanviRa.ViewModels
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
-                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxButton.OK);
+                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxImage.Error);
                     });
                 }
             }

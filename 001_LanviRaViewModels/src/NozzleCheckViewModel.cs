@@ -54,7 +54,8 @@ namespace LanviRa.ViewModels
             : base(regionManager, container, manager)
         {
             var uri = new Uri(Resources.NozzleCheckPath, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
             PrintNozzleCheckCommand.Subscribe(OnPrintNozzleCheck);
             HeadCleanningCommand.Subscribe(OnHeadCleanning);
         }
@@ -91,7 +92,7 @@ namespace LanviRa.ViewModels
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
-                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxButton.OK);
+                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxImage.Error);
                     });
                 }
             }
@@ -127,7 +128,7 @@ namespace LanviRa.ViewModels
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
-                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxButton.OK);
+                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxImage.Error);
                     });
                 }
             }

@@ -45,7 +45,8 @@ namespace LanviRa.ViewModels
             : base(regionManager, container, manager)
         {
             var uri = new Uri(Resources.PrintCalibrationChartPath, UriKind.Relative);
-            Doc = (FlowDocument)XamlReader.Load(Application.GetResourceStream(uri).Stream);
+            using var stream = Application.GetResourceStream(uri).Stream;
+            Doc = (FlowDocument)XamlReader.Load(stream);
             this.PrintChartCommand.Subscribe(OnPrintChart);
         }
 
@@ -80,7 +81,7 @@ namespace LanviRa.ViewModels
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
-                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxButton.OK);
+                        return MessageBoxDialogServiceLocator.ShowMessage(ex.Message, ex.Message, (uint)System.Windows.MessageBoxImage.Error);
                     });
                 }
             }
