@@ -30,8 +30,9 @@ namespace ULibCommonUI.Behaviors
             restoreCursor = window.Cursor;
             window.Cursor = Cursors.Hand;
             // DragMove blocks until the button is released and must be called while the left
-            // button is down.
+            // button is down. Its move loop takes the release, so the cursor is put back here.
             window.DragMove();
+            window.Cursor = restoreCursor;
         }
 
         private void MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

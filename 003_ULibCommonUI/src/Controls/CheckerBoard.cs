@@ -91,9 +91,10 @@ namespace ULibCommonUI.Controls
             int nx = CellBrush.GetLength(1);
             int ny = CellBrush.GetLength(0);
             // Each cell gets an equal share after a leading border line, less its own trailing
-            // border; e.g. width 101, thickness 1, 10 columns gives (101-1)/10-1 = 9.
-            double blockW = (ActualWidth - BorderThickness) / nx - BorderThickness;
-            double blockH = (ActualHeight - BorderThickness) / ny - BorderThickness;
+            // border; e.g. width 101, thickness 1, 10 columns gives (101-1)/10-1 = 9. On a board too
+            // small for its borders the cells shrink to nothing.
+            double blockW = Math.Max(0, (ActualWidth - BorderThickness) / nx - BorderThickness);
+            double blockH = Math.Max(0, (ActualHeight - BorderThickness) / ny - BorderThickness);
 
             Rect rect = new Rect(0, 0, blockW, blockH);
             // The hit-rectangle cache is reallocated only when the grid shape changes, and each
