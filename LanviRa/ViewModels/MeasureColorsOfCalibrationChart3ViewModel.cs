@@ -115,7 +115,7 @@ namespace LanviRa.ViewModels
                 // animation and the queued step change keep running.
                 await Task.Run(() =>
                 {
-                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, 0x10);
+                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, (uint)MessageBoxImage.Error);
                 });
             }
         }

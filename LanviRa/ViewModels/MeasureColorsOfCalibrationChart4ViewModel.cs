@@ -88,7 +88,7 @@ namespace LanviRa.ViewModels
                 // step change.
                 await Task.Run(() =>
                 {
-                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, 0x10);
+                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, (uint)MessageBoxImage.Error);
                 });
             }
         }

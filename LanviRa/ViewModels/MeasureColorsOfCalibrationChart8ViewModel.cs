@@ -82,7 +82,7 @@ namespace LanviRa.ViewModels
             {
                 await Task.Run(() =>
                 {
-                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, 0x10);
+                    return MessageBoxDialogServiceLocator.ShowMessage(Resources.ScannerCommunicationErrorMessage, Resources.ScannerCommunicationError, (uint)MessageBoxImage.Error);
                 });
             }
         }
