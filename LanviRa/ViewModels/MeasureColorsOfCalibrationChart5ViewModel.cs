@@ -168,17 +168,17 @@ namespace LanviRa.ViewModels
             MasterPageModel.IsNextEnable.Value = false;
 
             // Every scanned line is checked against this chart's rules before CBModel accepts it.
-            CBModel.IsScanDataValid += new Func<int, float[,], bool>(checkScanData.IsScanDataValid);
+            CBModel.IsScanDataValid += checkScanData.IsScanDataValid;
  
             Manager.eyeOneProManager.PropertyChanged += EyeOneProManager_PropertyChanged;
             // Device scan and LED events go straight to CBModel, which stores lines and lights the
             // left and right indicators.
-            Manager.eyeOneProManager.ScanData += new EyeOneProManagerCLI.ScanDataDelegate(CBModel.ScanData);
-            Manager.eyeOneProManager.LedOn += new EyeOneProManagerCLI.LedOnDelegate(CBModel.LedOn);
-            Manager.eyeOneProManager.LedOff += new EyeOneProManagerCLI.LedOffDelegate(CBModel.LedOff);
+            Manager.eyeOneProManager.ScanData += CBModel.ScanData;
+            Manager.eyeOneProManager.LedOn += CBModel.LedOn;
+            Manager.eyeOneProManager.LedOff += CBModel.LedOff;
             // This is added after CBModel's LedOn, so any LED-on event disables Next, including a
             // rescan after all lines were read.
-            Manager.eyeOneProManager.LedOn += new EyeOneProManagerCLI.LedOnDelegate(LedOn);
+            Manager.eyeOneProManager.LedOn += LedOn;
         }
 
         /// <summary>LEDオンイベント</summary>
@@ -194,14 +194,14 @@ namespace LanviRa.ViewModels
         {
             // Every handler added in OnNavigatedTo is removed here, so the device never feeds an
             // inactive screen.
-            CBModel.IsScanDataValid -= new Func<int, float[,] , bool>(checkScanData.IsScanDataValid);
+            CBModel.IsScanDataValid -= checkScanData.IsScanDataValid;
 
             Manager.eyeOneProManager.PropertyChanged -= EyeOneProManager_PropertyChanged;
 
-            Manager.eyeOneProManager.ScanData -= new EyeOneProManagerCLI.ScanDataDelegate(CBModel.ScanData);
-            Manager.eyeOneProManager.LedOn -= new EyeOneProManagerCLI.LedOnDelegate(CBModel.LedOn);
-            Manager.eyeOneProManager.LedOff -= new EyeOneProManagerCLI.LedOffDelegate(CBModel.LedOff);
-            Manager.eyeOneProManager.LedOn -= new EyeOneProManagerCLI.LedOnDelegate(LedOn);
+            Manager.eyeOneProManager.ScanData -= CBModel.ScanData;
+            Manager.eyeOneProManager.LedOn -= CBModel.LedOn;
+            Manager.eyeOneProManager.LedOff -= CBModel.LedOff;
+            Manager.eyeOneProManager.LedOn -= LedOn;
 
             // Clears any validator still attached to CBModel, not only the one removed above.
             CBModel.IsScanDataValid = null;

@@ -160,14 +160,14 @@ namespace LanviRa.ViewModels
 
             // Every scanned line is checked against the second chart's rules before CBModel
             // accepts it.
-            CBModel.IsScanDataValid += new Func<int, float[,], bool>(checkScanData.IsScanDataValid);
+            CBModel.IsScanDataValid += checkScanData.IsScanDataValid;
  
             Manager.eyeOneProManager.PropertyChanged += EyeOneProManager_PropertyChanged;
-            Manager.eyeOneProManager.ScanData += new EyeOneProManagerCLI.ScanDataDelegate(CBModel.ScanData);
-            Manager.eyeOneProManager.LedOn += new EyeOneProManagerCLI.LedOnDelegate(CBModel.LedOn);
-            Manager.eyeOneProManager.LedOff += new EyeOneProManagerCLI.LedOffDelegate(CBModel.LedOff);
+            Manager.eyeOneProManager.ScanData += CBModel.ScanData;
+            Manager.eyeOneProManager.LedOn += CBModel.LedOn;
+            Manager.eyeOneProManager.LedOff += CBModel.LedOff;
             // This is added after CBModel's LedOn, so any LED-on event disables Next again.
-            Manager.eyeOneProManager.LedOn += new EyeOneProManagerCLI.LedOnDelegate(LedOn);
+            Manager.eyeOneProManager.LedOn += LedOn;
         }
 
         /// <summary>LEDオンイベント</summary>
@@ -183,14 +183,14 @@ namespace LanviRa.ViewModels
         {
             // Every handler added in OnNavigatedTo is removed here, so the device never feeds an
             // inactive screen.
-            CBModel.IsScanDataValid -= new Func<int, float[,] , bool>(checkScanData.IsScanDataValid);
+            CBModel.IsScanDataValid -= checkScanData.IsScanDataValid;
 
             Manager.eyeOneProManager.PropertyChanged -= EyeOneProManager_PropertyChanged;
 
-            Manager.eyeOneProManager.ScanData -= new EyeOneProManagerCLI.ScanDataDelegate(CBModel.ScanData);
-            Manager.eyeOneProManager.LedOn -= new EyeOneProManagerCLI.LedOnDelegate(CBModel.LedOn);
-            Manager.eyeOneProManager.LedOff -= new EyeOneProManagerCLI.LedOffDelegate(CBModel.LedOff);
-            Manager.eyeOneProManager.LedOn -= new EyeOneProManagerCLI.LedOnDelegate(LedOn);
+            Manager.eyeOneProManager.ScanData -= CBModel.ScanData;
+            Manager.eyeOneProManager.LedOn -= CBModel.LedOn;
+            Manager.eyeOneProManager.LedOff -= CBModel.LedOff;
+            Manager.eyeOneProManager.LedOn -= LedOn;
 
             //全ライン読み取り済みの場合は、スキャンデータを格納する
             if (isAllLineScaned)

@@ -26,7 +26,7 @@ namespace LanviRa.ViewModels
 
         public ReactivePropertySlim<DateTime> PrintNozzleCheckTime { get; set; } = new ReactivePropertySlim<DateTime>();
 
-        public ReactivePropertySlim<Brush> PrintNozzleCheckTimeColor { get; set; } = new ReactivePropertySlim<Brush>((Brush)Brushes.Transparent);
+        public ReactivePropertySlim<Brush> PrintNozzleCheckTimeColor { get; set; } = new ReactivePropertySlim<Brush>(Brushes.Transparent);
 
         public NozzleCheck1ViewModel(IRegionManager regionManager, IContainerExtension container, ColorCalibrationManager manager)
             : base(regionManager, container, manager)

@@ -26,7 +26,7 @@ namespace LanviRa.ViewModels
 
         public ReactivePropertySlim<DateTime> PrintNozzleCheckTime { get; set; } = new ReactivePropertySlim<DateTime>();
 
-        public ReactivePropertySlim<Brush> PrintNozzleCheckTimeColor { get; set; } = new ReactivePropertySlim<Brush>((Brush)Brushes.Transparent);
+        public ReactivePropertySlim<Brush> PrintNozzleCheckTimeColor { get; set; } = new ReactivePropertySlim<Brush>(Brushes.Transparent);
         /// <summary>
         /// CL1 to CL3 behave as an exclusive choice of cleaning level; CL1 is the default.
         /// </summary>
@@ -48,7 +48,7 @@ namespace LanviRa.ViewModels
 
         public ReactivePropertySlim<DateTime> HeadCleanningTime { get; set; } = new ReactivePropertySlim<DateTime>();
 
-        public ReactivePropertySlim<Brush> HeadCleanningTimeColor { get; set; } = new ReactivePropertySlim<Brush>((Brush)Brushes.Transparent);
+        public ReactivePropertySlim<Brush> HeadCleanningTimeColor { get; set; } = new ReactivePropertySlim<Brush>(Brushes.Transparent);
 
         public NozzleCheckViewModel(IRegionManager regionManager, IContainerExtension container, ColorCalibrationManager manager)
             : base(regionManager, container, manager)

@@ -30,11 +30,11 @@ namespace LanviRa.ViewModels
 
         public ReactivePropertySlim<DateTime> ThirdChartPrintTime { get; set; } = new ReactivePropertySlim<DateTime>();
 
-        public ReactivePropertySlim<Brush> FirstChartPrintTimeColor { get; set; } = new ReactivePropertySlim<Brush>((Brush)Brushes.Transparent);
+        public ReactivePropertySlim<Brush> FirstChartPrintTimeColor { get; set; } = new ReactivePropertySlim<Brush>(Brushes.Transparent);
 
-        public ReactivePropertySlim<Brush> SecondChartPrintTimeColor { get; set; } = new ReactivePropertySlim<Brush>((Brush)Brushes.Transparent);
+        public ReactivePropertySlim<Brush> SecondChartPrintTimeColor { get; set; } = new ReactivePropertySlim<Brush>(Brushes.Transparent);
 
-        public ReactivePropertySlim<Brush> ThirdChartPrintTimeColor { get; set; } = new ReactivePropertySlim<Brush>((Brush)Brushes.Transparent);
+        public ReactivePropertySlim<Brush> ThirdChartPrintTimeColor { get; set; } = new ReactivePropertySlim<Brush>(Brushes.Transparent);
 
         /// <summary>
         /// Tracks which charts have been printed during this visit; it is reset in OnNavigatedTo.
