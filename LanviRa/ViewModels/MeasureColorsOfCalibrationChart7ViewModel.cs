@@ -17,7 +17,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Threading;
-using ULibCommonCLI;
 
 namespace LanviRa.ViewModels
 {
