@@ -155,7 +155,7 @@ namespace LanviRa.ViewModels
         private void HeadCleanning()
         {
             // CL1 has priority over CL2; if neither is selected, level 3 is used.
-            var size = this.CL1.Value == true ? 1 : this.CL2.Value == true ? 2 : 3;
+            var level = this.CL1.Value == true ? 1 : this.CL2.Value == true ? 2 : 3;
 
             // The order of the array is AB, CD, EF, GH, IJ, KL, indexed 0 to 5.
             bool[] nozzlePositions = new bool[6];
@@ -166,7 +166,7 @@ namespace LanviRa.ViewModels
             nozzlePositions[4] = this.IJ.Value;
             nozzlePositions[5] = this.KL.Value;
 
-            this.Manager.CalibrationService.HeadCleanning(size, nozzlePositions);
+            this.Manager.CalibrationService.HeadCleanning(level, nozzlePositions);
             this.HeadCleanningTime.Value = DateTime.Now;
             this.HeadCleanningTimeColor.Value = Brushes.Green;
         }

@@ -29,6 +29,6 @@ namespace LanviRaCLI
 
         public void PrintNozzleCheckPattern() => Trace.WriteLine("PrintNozzleCheckPattern()");
 
-        public void HeadCleanning(int size, bool[] nozzlePositions) => Trace.WriteLine($"HeadCleanning({size}, [{string.Join(", ", nozzlePositions)}])");
+        public void HeadCleanning(int level, bool[] nozzlePositions) => Trace.WriteLine($"HeadCleanning({level}, [{string.Join(", ", nozzlePositions)}])");
     }
 }
